@@ -99,7 +99,13 @@ namespace UnityEngine
     {
         // The start's click for this frame's OnGUI, origin top left, else null.
         public static Vector2? click;
+        // The buttons this frame's OnGUI drew, for the start's printout.
+        public static readonly List<string> drawn = new List<string>();
 
-        public static bool Button(Rect position, string text) => click.HasValue && position.Contains(click.Value);
+        public static bool Button(Rect position, string text)
+        {
+            drawn.Add(text + " at " + position.x + "," + position.y);
+            return click.HasValue && position.Contains(click.Value);
+        }
     }
 }
