@@ -39,7 +39,7 @@ namespace UnityEngine
         public static float Round(float f) => (float)System.Math.Round(f);
     }
 
-    public enum Space { World, Self }
+    public enum Space { World }
 
     public class WaitForSeconds
     {
