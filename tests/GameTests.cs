@@ -353,5 +353,6 @@ public class GameTests
         try { Game.Main(new[] { "mmm" }); }
         finally { Console.SetIn(input); }
         Assert.Contains("unlockLevel 2", File.ReadAllLines(PlayerPrefs.path));
+        File.Delete(PlayerPrefs.path);
     }
 }
