@@ -55,12 +55,13 @@ public class GP : MonoBehaviour {
     }
 /// <summary>
 /// Moves from each level to the next and writes the next level's number as "unlockLevel", e.g.
-/// Level4 writes 5 and loads Level5. Level15 goes to "mmm" without writing. Any other scene name
-/// only shows Loading.
+/// Level4 writes 5 and loads Level5, unless a higher level is already unlocked. Level15 goes to
+/// "mmm" without writing. Any other scene name only shows Loading.
 /// </summary>
 public void NextBtnClicked()
     {
         Loading.SetActive(true);
+        int unlocked = PlayerPrefs.GetInt("unlockLevel");
         if (Application.loadedLevelName == "Level1")
         {
 			                
@@ -158,13 +159,16 @@ public void NextBtnClicked()
             Time.timeScale = 1;
             Application.LoadLevel("mmm");
         }
+        if (PlayerPrefs.GetInt("unlockLevel") < unlocked) PlayerPrefs.SetInt("unlockLevel", unlocked);
     }
     /// <summary>
     /// Writes the same unlock values as NextBtnClicked when the win panel opens, so progress is
-    /// kept even if the player leaves through Home or Restart. Level15 writes nothing.
+    /// kept even if the player leaves through Home or Restart. A higher level already unlocked
+    /// stays; Level15 writes nothing.
     /// </summary>
     void unlockNextLevelWhenNextButtonNotclicked()
     {
+        int unlocked = PlayerPrefs.GetInt("unlockLevel");
         if (Application.loadedLevelName == "Level1")
         {
             PlayerPrefs.SetInt("unlockLevel", 2);
@@ -221,6 +225,7 @@ public void NextBtnClicked()
         {
             PlayerPrefs.SetInt("unlockLevel", 15);
         }
+        if (PlayerPrefs.GetInt("unlockLevel") < unlocked) PlayerPrefs.SetInt("unlockLevel", unlocked);
     }
     public void RestartClicked()
     {
@@ -259,6 +264,7 @@ public void NextBtnClicked()
     public void GameOver()
     {
         sound_gameplay.Stop();
+        isGameOver = true;
 		 Debug.Log("Feeeeekkkk");
         // Does nothing after the first call in this scene.
         showAds();

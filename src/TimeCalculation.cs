@@ -111,11 +111,10 @@ public class TimeCalculation : MonoBehaviour {
         // Seconds are rounded but not padded, so 1:05 shows as "1:5".
         txt.text = minute.ToString() + ":" + Mathf.Round(seconds);
 		
-		if(seconds<=0 && minute <= 0)
+		// Update still runs once time is paused, so GameOver is called only while the game isn't over.
+		if(seconds<=0 && minute <= 0 && !gameplay.isGameOver)
 		{
 			 seconds = 0;
-			 // Pausing time stops deltaTime, but Update still runs, so GameOver is called again on
-			 // every later frame.
 			 Time.timeScale = 0;
              gameplay.GameOver();
 		}

@@ -156,7 +156,7 @@ public class GameTests
         Assert.False(Shown("Car3"));
         Assert.True(Sound("sound_fail").isPlaying);
         Sound("sound_fail").Stop();
-        Do("frames 10");
+        Assert.DoesNotContain("Feeeeekkkk", Logged("frames 10"));
         Assert.False(Sound("sound_fail").isPlaying);
     }
 
@@ -211,6 +211,12 @@ public class GameTests
         Assert.Equal(5, PlayerPrefs.GetInt("unlockLevel"));
         Do("click NextBtnClicked");
         Assert.Equal("Level5", Application.loadedLevelName);
+
+        Start("Level1", ("unlockLevel", 5));
+        Do("trigger DeliveryPoint Cargo");
+        Assert.Equal(5, PlayerPrefs.GetInt("unlockLevel"));
+        Do("click NextBtnClicked");
+        Assert.Equal(5, PlayerPrefs.GetInt("unlockLevel"));
 
         Start("Level15", ("unlockLevel", 15));
         Do("trigger DeliveryPoint Cargo", "click NextBtnClicked");
