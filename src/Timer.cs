@@ -42,6 +42,7 @@ public class Timer : MonoBehaviour
     public void pause()
     {
         start_paused_seconds = Time.timeSinceLevelLoad;
+        seconds = start_paused_seconds - start - paused_seconds;
         isPaused = true;
     }
 
@@ -86,8 +87,7 @@ public class Timer : MonoBehaviour
     {
         if (!isPaused)
         {
-            // While paused this is skipped, so the elapsed value stays frozen at the last reading
-            // taken before the pause.
+            // While paused this is skipped, so the elapsed value stays frozen at the pause.
             seconds = Time.timeSinceLevelLoad - start - paused_seconds;
             return (int)seconds;
         }
