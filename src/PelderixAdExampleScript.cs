@@ -13,6 +13,12 @@ public class PelderixAdExampleScript : MonoBehaviour ,SelteMex.IuserInIcentivize
 		GooglePlayCenterWrapper.onSignInFailedEvent += GoogleGameCenterSignInFailed;
 		GooglePlayCenterWrapper.onSignInSucceededEvent += GoogleGameCenterSignInSucceded;
 	}
+
+	void OnDestroy()
+	{
+		GooglePlayCenterWrapper.onSignInFailedEvent -= GoogleGameCenterSignInFailed;
+		GooglePlayCenterWrapper.onSignInSucceededEvent -= GoogleGameCenterSignInSucceded;
+	}
 	
 	public void GoogleGameCenterSignInFailed()
 	{

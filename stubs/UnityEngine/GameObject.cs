@@ -16,11 +16,12 @@ namespace UnityEngine
             return new GameObject(original.name + "(Clone)");
         }
 
-        // The object leaves the scene at once; its behaviours get OnDisable first, as in Unity.
+        // The object leaves the scene at once; its behaviours get OnDisable, then OnDestroy, as in Unity.
         public static void Destroy(Object obj)
         {
             var gone = (GameObject)obj;
             gone.SetActive(false);
+            foreach (var o in GameObject.scene.Where(o => o.transform.IsChildOf(gone.transform)).ToList()) o.SendMessage("OnDestroy");
             GameObject.scene.RemoveAll(o => o.transform.IsChildOf(gone.transform));
         }
     }
