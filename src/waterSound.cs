@@ -8,9 +8,9 @@ public class waterSound: MonoBehaviour {
         transform.gameObject.AddComponent<AudioSource>();
         // Sets up a looping clip with linear falloff before Play, so it starts at once and never
         // stops.
-        transform.GetComponent<AudioSource>().GetComponent<AudioSource>().clip = WaterSound;
-        transform.GetComponent<AudioSource>().GetComponent<AudioSource>().rolloffMode = AudioRolloffMode.Linear;
-        transform.GetComponent<AudioSource>().GetComponent<AudioSource>().loop = true;
+        transform.GetComponent<AudioSource>().clip = WaterSound;
+        transform.GetComponent<AudioSource>().rolloffMode = AudioRolloffMode.Linear;
+        transform.GetComponent<AudioSource>().loop = true;
         GetComponent<AudioSource>().volume = 0.94f;
         GetComponent<AudioSource>().Play();
 	}
