@@ -39,7 +39,6 @@ public class ViewDrag : MonoBehaviour
        direction = direction * -1f;
        // The offset is applied to the position stored at press time, not accumulated each frame,
        // so the drag does not drift.
-       Vector3 position = camera_position + direction;
-       transform.position = position; 
+       transform.position = camera_position + direction;
     }
 }
