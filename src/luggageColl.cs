@@ -63,43 +63,43 @@ void OnCollisionEnter(Collision coll)
             // An "Adds" value of 1 turns adverts off completely.
             if (PlayerPrefs.GetInt("Adds") != 1)
             {
-                int AddsCount = PlayerPrefs.GetInt("Ads");
+                int count = PlayerPrefs.GetInt("Ads");
                 // Counter mod 5 picks the placement, then the counter advances, e.g. 7 picks
                 // "GamePlay2" and stores 8.
-                if (AddsCount % 5 == 0)
+                if (count % 5 == 0)
                 {
                     SelteMex.MelrovikAds.getInterestitial("GamePlay");  
                     Debug.Log("Interstitial = GamePlay");
-                    AddsCount += 1;
-                    PlayerPrefs.SetInt("Ads", AddsCount);
+                    count += 1;
+                    PlayerPrefs.SetInt("Ads", count);
                 }
-                else if (AddsCount % 5 == 1)
+                else if (count % 5 == 1)
                 {
                     SelteMex.MelrovikAds.getInterestitial("GamePlay1");
                     Debug.Log("Interstitial = GamePlay1");
-                    AddsCount += 1;
-                    PlayerPrefs.SetInt("Ads", AddsCount);
+                    count += 1;
+                    PlayerPrefs.SetInt("Ads", count);
                 }
-                else if (AddsCount % 5 == 2)
+                else if (count % 5 == 2)
                 {
                     SelteMex.MelrovikAds.getInterestitial("GamePlay2");
                     Debug.Log("Interstitial = GamePlay2");
-                    AddsCount += 1;
-                    PlayerPrefs.SetInt("Ads", AddsCount);
+                    count += 1;
+                    PlayerPrefs.SetInt("Ads", count);
                 }
-                else if (AddsCount % 5 == 3)
+                else if (count % 5 == 3)
                 {
                     SelteMex.MelrovikAds.getInterestitial("GamePlay3");
                     Debug.Log("Interstitial = GamePlay3");
-                    AddsCount += 1;
-                    PlayerPrefs.SetInt("Ads", AddsCount);
+                    count += 1;
+                    PlayerPrefs.SetInt("Ads", count);
                 }
-                else if (AddsCount % 5 == 4)
+                else if (count % 5 == 4)
                 {
                     SelteMex.MelrovikAds.getInterestitial("GamePlay4");
                     Debug.Log("Interstitial = GamePlay4");
-                    AddsCount += 1;
-                    PlayerPrefs.SetInt("Ads", AddsCount);
+                    count += 1;
+                    PlayerPrefs.SetInt("Ads", count);
                 }
             }
         }
