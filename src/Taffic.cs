@@ -21,9 +21,9 @@ public class Taffic : MonoBehaviour
         Debug.Log("Enter" + c.gameObject.name);
         Destroy(transform.gameObject);
     }
-    public bool notcondition(bool variab)
+    public bool notcondition(bool value)
     {
-        return notinitialze=variab;
+        return notinitialze=value;
     }
     
     void Update()
