@@ -21,8 +21,9 @@ namespace UnityEngine
         {
             var gone = (GameObject)obj;
             gone.SetActive(false);
-            foreach (var o in GameObject.scene.Where(o => o.transform.IsChildOf(gone.transform)).ToList()) o.SendMessage("OnDestroy");
-            GameObject.scene.RemoveAll(o => o.transform.IsChildOf(gone.transform));
+            var subtree = GameObject.scene.Where(o => o.transform.IsChildOf(gone.transform)).ToList();
+            foreach (var o in subtree) o.SendMessage("OnDestroy");
+            GameObject.scene.RemoveAll(subtree.Contains);
         }
     }
 
